@@ -45,7 +45,7 @@ public class AttractAndRepel : MonoBehaviour
         {
             // GetKeyDown is true for one frame only, so every ball inside the circle is collected
             // by the same F press.
-            if(Input.GetKeyDown(KeyCode.F) && canRepel) //and he hits the F button and the ball is inside the circle
+            if(Input.GetKeyDown(KeyCode.F) && canRepel && PlayerController.PLAYER.GetComponent<PlayerController>() != null) //and he hits the F button, the ball is inside the circle and the game is not over
             {
                 collected = true; //make it collected
                 if(gameObject.GetComponent<TargetControl>().redBall == false) //if the ball is not a red one
